@@ -62,6 +62,7 @@ public class GameMananger : MonoBehaviour {
 		// At timeScale 0, deltaTime-based movement stops and scaled waits never finish.
 		Time.timeScale=0;
 		gs = GameStateWechat.Pause;
+		GameState.IsPause = true;
 		GamePause._instance.showPauseDlg();
 	}
 	
@@ -69,6 +70,7 @@ public class GameMananger : MonoBehaviour {
 	{
 		Time.timeScale=1;
 		gs = GameStateWechat.Running;
+		GameState.IsPause = false;
 		GamePause._instance.hidePauseDlg();
 	}
 	
