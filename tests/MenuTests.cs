@@ -24,6 +24,15 @@ public class MenuTests
 		return screen;
 	}
 
+	// Nothing loads in the first frame, then the level loads in the second.
+	static void Loads(string level, float notYet, float then)
+	{
+		Engine.Frame(notYet);
+		Assert.Null(Application.loadedLevelName);
+		Engine.Frame(then);
+		Assert.Equal(level, Application.loadedLevelName);
+	}
+
 	[Fact]
 	public void MainMenuLoadsTheSaveWhenItOpens()
 	{
@@ -48,11 +57,8 @@ public class MenuTests
 		GameObject menu = Screen<MainMenuButton>();
 
 		menu.SendMessage(button);
-		Engine.Frame(0.25f);
-		Assert.Null(Application.loadedLevelName);
-		Engine.Frame(0.25f);
 
-		Assert.Equal(level, Application.loadedLevelName);
+		Loads(level, 0.25f, 0.25f);
 		Assert.Equal(button == "jumpClassicMode", GameState.isClassicMode);
 	}
 
@@ -84,10 +90,7 @@ public class MenuTests
 		Engine.Reset();
 		back = Screen<BackMainMenu>();
 		back.SendMessage("backMainMenu");
-		Engine.Frame(0.25f);
-		Assert.Null(Application.loadedLevelName);
-		Engine.Frame(0.25f);
-		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Loads("MainMenu", 0.25f, 0.25f);
 	}
 
 	[Fact]
@@ -95,19 +98,16 @@ public class MenuTests
 	{
 		var labels = Enumerable.Range(0, 200).Select(i =>
 		{
-			var screen = new GameObject("loading");
-			screen.AddComponent<LoadingController>().TipsLable = new GameObject("tips").AddComponent<UILabel>();
-			return screen.GetComponent<LoadingController>().TipsLable;
+			var loading = new GameObject("loading").AddComponent<LoadingController>();
+			loading.TipsLable = new GameObject("tips").AddComponent<UILabel>();
+			return loading.TipsLable;
 		}).ToList();
 		Engine.Frame(0.02f);
 		var tips = (string[])typeof(LoadingController).GetField("Tips", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(new LoadingController());
 
 		Assert.All(labels, label => Assert.Contains(label.text.Substring("Tips:".Length), tips));
 		Assert.Equal(11, labels.Select(label => label.text).Distinct().Count());
-		Engine.Frame(3.5f);
-		Assert.Null(Application.loadedLevelName);
-		Engine.Frame(0.5f);
-		Assert.Equal("MissionMode", Application.loadedLevelName);
+		Loads("MissionMode", 3.5f, 0.5f);
 	}
 
 	[Fact]
@@ -138,7 +138,6 @@ public class MenuTests
 		Assert.Equal("300", Shown("ClassicScore"));
 
 		screen.SendMessage("backMainMenu");
-		Engine.Frame(0.5f);
-		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Loads("MainMenu", 0.25f, 0.25f);
 	}
 }
