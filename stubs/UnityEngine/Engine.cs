@@ -124,7 +124,7 @@ namespace UnityEngine
                     GameObject.Call(behaviour, "Start");
                 }
             foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started).ToList())
-                if (!behaviour.gameObject.destroyed && behaviour.enabled)
+                if (!behaviour.gameObject.destroyed)
                     GameObject.Call(behaviour, "Update");
             foreach (Coroutine coroutine in running.ToList())
                 if (coroutine.Due)
