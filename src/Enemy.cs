@@ -9,6 +9,7 @@ public class Enemy : MonoBehaviour {
 
 	private Animator anim;
 	private bool isHit = false;
+	private int hits = 0;
 	private bool isDead = true;
 		 
 	void Start () {
@@ -21,9 +22,9 @@ public class Enemy : MonoBehaviour {
 		//随着分数增加 速度加快
 		double movespd = 1f;
 		int real_time = 0;
-		// score is this enemy's own award, and score / 100 is integer division, so speed rises in
-		// steps. Score 250 gives 1 + 2/10 = 1.2; with speed 3 that is 3.6, truncated to 3.
-		movespd = 1 + (score / 100) / 10d;
+		// The game's score / 100 is integer division, so speed rises in steps.
+		// Score 250 gives 1 + 2/10 = 1.2; with speed 3 that is 3.6, truncated to 3.
+		movespd = 1 + (GameMananger._instance.score / 100) / 10d;
 		real_time = (int)(movespd * speed);
 
 		transform.Translate (Vector3.down* real_time *Time.deltaTime);
@@ -41,6 +42,7 @@ public class Enemy : MonoBehaviour {
 	{
 		
 		life--;
+		hits++;
 		isHit = true;
 	
 	}
@@ -60,10 +62,14 @@ public class Enemy : MonoBehaviour {
 			isDead = true;
 			Destroy(this.gameObject);
 		}else if(state == 2){
-				// Restarted every frame while alive; Hited drops 0.2 s after the latest call.
+				// Restarted every frame while alive; only a run that saw the latest hit clears it,
+				// so Hited drops about 0.2 s after the latest hit.
+				int seen = hits;
 				anim.SetBool("Hited",isHit);
 				yield return new WaitForSeconds(0.2f);
-				isHit = false;
+				if (seen == hits) {
+					isHit = false;
+				}
 			}else if(state ==3){
 				
 				anim.SetBool("Dead",true);

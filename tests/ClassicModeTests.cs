@@ -79,18 +79,23 @@ public class ClassicModeTests
 	}
 
 	[Fact]
-	public void PlanesFallAtASpeedSteppedByTheirScoreAndGoBelowTheScreen()
+	public void PlanesFallAtASpeedSteppedByTheGameScoreAndGoBelowTheScreen()
 	{
 		ClassicScene();
-		Enemy slow = Plane(EnemyType.smallEnemy, 1, 250, 3);
-		Enemy fast = Plane(EnemyType.smallEnemy, 1, 500, 3);
+		Enemy plane = Plane(EnemyType.smallEnemy, 1, 500, 3);
 		Enemy leaving = Plane(EnemyType.smallEnemy, 1, 0, 1, -5.3f);
 
 		Engine.Frame(0.1f);
-
-		Assert.Equal(-0.3f, slow.transform.position.y, 4);
-		Assert.Equal(-0.4f, fast.transform.position.y, 4);
+		Assert.Equal(-0.3f, plane.transform.position.y, 4);
 		Assert.DoesNotContain(leaving.gameObject, Engine.Objects);
+
+		manager.addScore(250);
+		Engine.Frame(0.1f);
+		Assert.Equal(-0.6f, plane.transform.position.y, 4);
+
+		manager.addScore(250);
+		Engine.Frame(0.1f);
+		Assert.Equal(-1.0f, plane.transform.position.y, 4);
 	}
 
 	[Theory]
