@@ -201,7 +201,7 @@ public class Boss10Contr : MonoBehaviour
 						if(GameState.IsLive)
 						{
 							getPlayer = GameObject.FindGameObjectWithTag("RealPlayer1");
-							Transform target = (Transform)getPlayer.transform;
+							Transform target = getPlayer.transform;
 							// Atan of dy/dx gives -90 to 90 degrees, remapped to a z rotation.
 							// Boss at (0, 2.25), player at (-1, -2.25): dy/dx = 4.5, atan 77.5, so
 							// the angle becomes -12.5.

@@ -197,7 +197,7 @@ public class Boss11Contr : MonoBehaviour
 							// while GameState.IsLive is set, so no shots fire when the player is
 							// gone.
 							getPlayer = GameObject.FindGameObjectWithTag("RealPlayer1");
-							Transform target = (Transform)getPlayer.transform;
+							Transform target = getPlayer.transform;
 							// The remap turns the atan result into a z rotation, e.g. atan 30
 							// becomes -60 and atan -30 becomes 60.
 							angle = 180 / (float)System.Math.PI * (float)System.Math.Atan((transform.position.y - target.position.y)/(transform.position.x - target.position.x));

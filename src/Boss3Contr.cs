@@ -157,7 +157,7 @@ public class Boss3Contr : MonoBehaviour
 								// 57.29578 is 180 / π. With the boss at (0, 2.25) and the player
 								// at (1, 0.25), Atan(2 / -1) = -63.4°, which maps to a z rotation
 								// of 26.6° from straight down.
-								angle = 57.29578f * Mathf.Atan ((float)(transform.position.y - p.position.y) / (float)(transform.position.x - p.position.x));//*180/3.14
+								angle = 57.29578f * Mathf.Atan ((transform.position.y - p.position.y) / (transform.position.x - p.position.x));
 								if (angle < 0) {
 									angle = 90 - Mathf.Abs (angle);
 								} else {
@@ -168,7 +168,7 @@ public class Boss3Contr : MonoBehaviour
 
 								// Same mapping measured from 0.5 left of the boss. angle2 uses 0.5
 								// right.
-								angle1 = 57.29578f * Mathf.Atan ((float)(transform.position.y - p.position.y) / (float)(transform.position.x-0.5f - p.position.x));
+								angle1 = 57.29578f * Mathf.Atan ((transform.position.y - p.position.y) / (transform.position.x-0.5f - p.position.x));
 								if (angle1 < 0) {
 									angle1 = 90 - Mathf.Abs (angle1);
 								} else {
@@ -177,7 +177,7 @@ public class Boss3Contr : MonoBehaviour
 								Quaternion q1 = Quaternion.identity;
 								q1.eulerAngles = new Vector3 (0, 0, angle1);
 
-								angle2 = 57.29578f * Mathf.Atan ((float)(transform.position.y - p.position.y) / (float)(transform.position.x+0.5f - p.position.x));
+								angle2 = 57.29578f * Mathf.Atan ((transform.position.y - p.position.y) / (transform.position.x+0.5f - p.position.x));
 								if (angle2 < 0) {
 									angle2 = 90 - Mathf.Abs (angle2); 
 								} else {

@@ -157,7 +157,7 @@ public class Boss4Contr : MonoBehaviour
 								// 57.29578 is 180 / π. If the player is directly below, the
 								// divisor is 0 and the ratio becomes infinite, so Atan gives ±90°
 								// and the angle ends up 0.
-								angle = 57.29578f * Mathf.Atan ((float)(transform.position.y - p.position.y) / (float)(transform.position.x - p.position.x));//*180/3.14
+								angle = 57.29578f * Mathf.Atan ((transform.position.y - p.position.y) / (transform.position.x - p.position.x));
 								if (angle < 0) {
 									angle = 90 - Mathf.Abs (angle);
 								} else {
@@ -168,7 +168,7 @@ public class Boss4Contr : MonoBehaviour
 
 								// Measured from 0.5 left of the boss, matching the left shot's
 								// spawn offset. angle2 does the same on the right.
-								angle1 = 57.29578f * Mathf.Atan ((float)(transform.position.y - p.position.y) / (float)(transform.position.x-0.5f - p.position.x));
+								angle1 = 57.29578f * Mathf.Atan ((transform.position.y - p.position.y) / (transform.position.x-0.5f - p.position.x));
 								if (angle1 < 0) {
 									angle1 = 90 - Mathf.Abs (angle1);
 								} else {
@@ -177,7 +177,7 @@ public class Boss4Contr : MonoBehaviour
 								Quaternion q1 = Quaternion.identity;
 								q1.eulerAngles = new Vector3 (0, 0, angle1);
 
-								angle2 = 57.29578f * Mathf.Atan ((float)(transform.position.y - p.position.y) / (float)(transform.position.x+0.5f - p.position.x));
+								angle2 = 57.29578f * Mathf.Atan ((transform.position.y - p.position.y) / (transform.position.x+0.5f - p.position.x));
 								if (angle2 < 0) {
 									angle2 = 90 - Mathf.Abs (angle2); 
 								} else {

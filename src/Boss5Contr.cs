@@ -154,7 +154,7 @@ public class Boss5Contr : MonoBehaviour
 								// 57.29578 is 180 / π. With the boss at (0, 2.25) and the player
 								// at (-1, 0.25), Atan(2 / 1) = 63.4°, which maps to -26.6° from
 								// straight down.
-								angle = 57.29578f * Mathf.Atan ((float)(transform.position.y - p.position.y) / (float)(transform.position.x - p.position.x));//*180/3.14
+								angle = 57.29578f * Mathf.Atan ((transform.position.y - p.position.y) / (transform.position.x - p.position.x));
 								if (angle < 0) {
 									angle = 90 - Mathf.Abs (angle);
 								} else {

@@ -11,7 +11,7 @@ public class LoadingController : MonoBehaviour {
 		// The integer Random.Range excludes its maximum, so 0–10 covers all 11 tips. Adding a tip
 		// means raising the 11 as well.
 		index = Random.Range (0, 11);
-		TipsLable.text = "Tips:" + Tips [index].ToString();
+		TipsLable.text = "Tips:" + Tips [index];
 		StartCoroutine (LoadingTime ());
 	}
 	
