@@ -158,8 +158,7 @@ public class Boss10Contr : MonoBehaviour
 					// The cast applies to mTime before dividing, so 13.7 gives 13/6 = 2. A frame
 					// that pushes mTime past 18 gives 3, which matches no case until the next
 					// frame resets it.
-					int timeNumber = (int)mTime/6;
-					switch(timeNumber)
+					switch((int)mTime/6)
 					{
 					case 1:
 						// The direction flips only at the ±1.46 bounds, so between them the boss

@@ -156,8 +156,7 @@ public class Boss11Contr : MonoBehaviour
 					}
 					// (int) binds to mTime before the division: 7.9 gives 7/6 = 1, the strafing
 					// phase.
-					int timeNumber = (int)mTime/6;
-					switch(timeNumber)
+					switch((int)mTime/6)
 					{
 					case 1:
 						if(mTransform.position.x <= - 1.46f)

@@ -122,8 +122,7 @@ public class Boss3Contr : MonoBehaviour
 
 					// The cast binds to mTime, so 13.7 gives 13 / 6 = 2. The frame that pushes
 					// mTime past 18 gives 3, which no case handles.
-					int times = (int)mTime / 6;
-					switch (times) {
+					switch ((int)mTime / 6) {
 					case 1:
 						{
 							if (mTransform.position.x <= -1.46f) {

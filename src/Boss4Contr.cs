@@ -120,8 +120,7 @@ public class Boss4Contr : MonoBehaviour
 
 					// (int) applies to mTime first, so 7.9 gives 7 / 6 = 1. Just past 18 the value
 					// is 3, which no case handles, for one frame.
-					int times = (int)mTime / 6;
-					switch (times) {
+					switch ((int)mTime / 6) {
 					case 2:
 						{
 							// right persists across frames, so movement only reverses at ±1.46.

@@ -118,8 +118,7 @@ public class Boss5Contr : MonoBehaviour
 
 					// 13.2 gives 13 / 6 = 2, the beam phase. Past 18 the value is 3 for one frame,
 					// and no case runs.
-					int times = (int)mTime / 6;
-					switch (times) {
+					switch ((int)mTime / 6) {
 					case 0:
 						{
 							if (mTransform.position.x <= -1.46f) {

@@ -155,8 +155,7 @@ public class Boss7Contr : MonoBehaviour {
                     // The cast applies before the division: 0–5.99 gives 0, 6–11.99 gives 1,
                     // 12–17.99 gives 2. On the frame mTime passes 18 this gives 3, which matches
                     // no case, so nothing happens until the reset on the next frame.
-                    int a = (int)mTime / 6;
-                    switch (a)
+                    switch ((int)mTime / 6)
                     {
                         case 1:
                             // The boss turns at ±1.46. right 1 moves +x and right 2 moves −x. At 2

@@ -109,7 +109,7 @@ public class Boss8Contr : MonoBehaviour
         for(int y=0;y<6;y++)
         {
          
-            var explosion1 = (Instantiate(ShuiJingPrefab, mTransform.position+new Vector3(x*0.4f,y*0.4f,-0.1f),Quaternion.identity)) as GameObject;
+            Instantiate(ShuiJingPrefab, mTransform.position+new Vector3(x*0.4f,y*0.4f,-0.1f),Quaternion.identity);
             
         }
 		}
@@ -128,7 +128,7 @@ public class Boss8Contr : MonoBehaviour
 			if (shoot) 
 			 {
 				// Resetting the once-flags and timers here lets the markers and beams spawn again
-				// next cycle. A frame that pushes mTime past 18 gives i = 3, which matches no
+				// next cycle. A frame that pushes mTime past 18 gives 3, which matches no
 				// case, so that frame fires nothing.
 				if (mTime >= 18) {
 					mTime = 0;
@@ -140,8 +140,7 @@ public class Boss8Contr : MonoBehaviour
 					mTime = mTime + Time.deltaTime;
 				}
 				// The cast applies before the division, so mTime 13.7 gives 13 / 6 = 2.
-				int i = (int)mTime / 6;
-				switch (i) {
+				switch ((int)mTime / 6) {
 				case 2:
 				// right keeps its value between frames, so the boss keeps heading one way until it
 				// passes ±1.46.

@@ -108,7 +108,7 @@ public class Boss9Contr : MonoBehaviour
         for(int y=0;y<6;y++)
         {
          
-            var explosion1 = (Instantiate(ShuiJingPrefab, mTransform.position+new Vector3(x*0.4f,y*0.4f,-0.1f),Quaternion.identity)) as GameObject;
+            Instantiate(ShuiJingPrefab, mTransform.position+new Vector3(x*0.4f,y*0.4f,-0.1f),Quaternion.identity);
             
         }
 		}
@@ -127,7 +127,7 @@ public class Boss9Contr : MonoBehaviour
 				if (shoot) 
 				 {
 					// Resetting the once-flags and timers lets markers and beams spawn again next
-					// cycle. A frame that pushes mTime past 18 gives i = 3 and fires nothing.
+					// cycle. A frame that pushes mTime past 18 gives 3 and fires nothing.
 					if (mTime >= 18) {
 						mTime = 0;
 						tishiOnce = true;
@@ -138,8 +138,7 @@ public class Boss9Contr : MonoBehaviour
 						mTime = mTime + Time.deltaTime;
 					}
 					// The cast applies before the division, so mTime 5.9 gives 5 / 6 = 0.
-					int i = (int)mTime / 6;
-					switch (i) {
+					switch ((int)mTime / 6) {
 					case 0:
 					// right persists between frames, so the boss keeps heading one way until it
 					// passes ±1.46.

@@ -20,14 +20,12 @@ public class Enemy : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		//随着分数增加 速度加快
-		double movespd = 1f;
-		int real_time = 0;
 		// The game's score / 100 is integer division, so speed rises in steps.
 		// Score 250 gives 1 + 2/10 = 1.2; with speed 3 that is 3.6, truncated to 3.
-		movespd = 1 + (GameMananger._instance.score / 100) / 10d;
-		real_time = (int)(movespd * speed);
+		double movespd = 1 + (GameMananger._instance.score / 100) / 10d;
+		int realSpeed = (int)(movespd * speed);
 
-		transform.Translate (Vector3.down* real_time *Time.deltaTime);
+		transform.Translate (Vector3.down* realSpeed *Time.deltaTime);
 		if (transform.position.y <= -5.4) {
 			Destroy(this.gameObject);
 		}
