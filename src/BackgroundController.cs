@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BackgroundController : MonoBehaviour {
 	
-	Transform mTransfrom;
+	Transform mTransform;
 	public float Speed ;
 	/// <summary>
 	/// 移动的偏移量
@@ -10,18 +10,18 @@ public class BackgroundController : MonoBehaviour {
 	Vector3 mOffset;
 	void Start()
 	{
-		mTransfrom = transform;
+		mTransform = transform;
 	}
 	// Update is called once per frame
 	void Update () {
 		mOffset = Time.deltaTime * Speed * Vector3.up;
-		mTransfrom.Translate(mOffset);
+		mTransform.Translate(mOffset);
 		
 		// Past world y = 8.7 it jumps to local y = -17.06, a loop of about 25.76 units that also
 		// zeroes x and z. World and local only agree when the parent is at the origin.
-		if(mTransfrom.position.y>8.7f){
+		if(mTransform.position.y>8.7f){
 			mOffset = new Vector3 (0,-17.06f,0);
-			mTransfrom.localPosition= mOffset;
+			mTransform.localPosition= mOffset;
 		}
 	}
 }

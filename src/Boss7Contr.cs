@@ -202,13 +202,13 @@ public class Boss7Contr : MonoBehaviour {
                             if (GameState.IsLive)
                             {
                                 getPlayer = GameObject.FindGameObjectWithTag("RealPlayer1");
-                                Transform trageP = getPlayer.transform;
+                                Transform playerPos = getPlayer.transform;
                                 // 57.29578 converts radians to degrees. Example: boss at (0,
                                 // 2.25), player at (1, 0): atan(2.25 / −1) = −66.04°, which maps
                                 // to 90 − 66.04 = 23.96° of z rotation. With the player straight
                                 // below, the division by zero gives +∞, atan gives 90°, and the
                                 // mapping gives 0.
-                                angle = 57.29578f * Mathf.Atan((gameObject.transform.position.y - trageP.position.y) / (gameObject.transform.position.x - trageP.position.x));
+                                angle = 57.29578f * Mathf.Atan((gameObject.transform.position.y - playerPos.position.y) / (gameObject.transform.position.x - playerPos.position.x));
                                 if (angle < 0)
                                 {
                                     angle = 90 - Mathf.Abs(angle);
@@ -223,7 +223,7 @@ public class Boss7Contr : MonoBehaviour {
 
                                 // angle1 and angle2 aim from points 0.5 left and 0.5 right of the
                                 // boss centre.
-                                angle1 = 57.29578f * Mathf.Atan((gameObject.transform.position.y - trageP.position.y) / (gameObject.transform.position.x - 0.5f - trageP.position.x));
+                                angle1 = 57.29578f * Mathf.Atan((gameObject.transform.position.y - playerPos.position.y) / (gameObject.transform.position.x - 0.5f - playerPos.position.x));
                                 if (angle1 < 0)
                                 {
                                     angle1 = 90 - Mathf.Abs(angle1);
@@ -236,7 +236,7 @@ public class Boss7Contr : MonoBehaviour {
                                 target1.eulerAngles = new Vector3(0, 0, angle1);
 
 
-                                angle2 = 57.29578f * Mathf.Atan((gameObject.transform.position.y - trageP.position.y) / (gameObject.transform.position.x + 0.5f - trageP.position.x));
+                                angle2 = 57.29578f * Mathf.Atan((gameObject.transform.position.y - playerPos.position.y) / (gameObject.transform.position.x + 0.5f - playerPos.position.x));
                                 if (angle2 < 0)
                                 {
                                     angle2 = 90 - Mathf.Abs(angle2);

@@ -172,12 +172,12 @@ public class Boss8Contr : MonoBehaviour
 				// The player is looked up by tag every frame, and only while GameState.IsLive is
 				// true.
 				getPlayer = GameObject.FindGameObjectWithTag("RealPlayer1");
-				Transform transform1 = getPlayer.transform;
+				Transform playerPos = getPlayer.transform;
 				// Degrees from atan(dy/dx), folded so the z rotation turns a downward heading
 				// toward the player. Boss at (0, 2.25), player at (1, -1.75): atan(-4) is about
 				// -76, so angle is 14. With the player straight below, dx is 0, dy/dx is infinite
 				// and angle is 0.
-				angle = 360 / (2 * 3.1415926f) * Mathf.Atan((base.transform.position.y - transform1.position.y) / (base.transform.position.x - transform1.position.x));
+				angle = 360 / (2 * 3.1415926f) * Mathf.Atan((transform.position.y - playerPos.position.y) / (transform.position.x - playerPos.position.x));
 				if (angle < 0) {
 				angle = 90 - Mathf.Abs(angle);
 				} else {
@@ -187,7 +187,7 @@ public class Boss8Contr : MonoBehaviour
 				quaternion.eulerAngles = new Vector3(0, 0, angle);
 
 				// Same aim, taken from 0.5 left of the boss to match where this side shot spawns.
-				angle1 = 360 / (2 * 3.1415926f) * Mathf.Atan((base.transform.position.y - transform1.position.y) / ((base.transform.position.x - 0.5f) - transform1.position.x));
+				angle1 = 360 / (2 * 3.1415926f) * Mathf.Atan((transform.position.y - playerPos.position.y) / ((transform.position.x - 0.5f) - playerPos.position.x));
 				if (angle1 < 0) {
 				angle1 = 90 - Mathf.Abs(angle1);
 				} else {
@@ -196,7 +196,7 @@ public class Boss8Contr : MonoBehaviour
 				Quaternion quaternion1 = Quaternion.identity;
 				quaternion1.eulerAngles = new Vector3(0, 0, angle1);
 
-				angle2 = 360 / (2 * 3.1415926f) * Mathf.Atan((base.transform.position.y - transform1.position.y) / ((base.transform.position.x + 0.5f) - transform1.position.x));
+				angle2 = 360 / (2 * 3.1415926f) * Mathf.Atan((transform.position.y - playerPos.position.y) / ((transform.position.x + 0.5f) - playerPos.position.x));
 				if (angle2 < 0) {
 				angle2 = 90 - Mathf.Abs(angle2);
 				} else {

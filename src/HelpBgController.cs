@@ -3,7 +3,7 @@ using UnityEngine;
 public class HelpBgController : MonoBehaviour
 {
 	
-	Transform mTransfrom;
+	Transform mTransform;
 	public float Speed;
 	/// <summary>
 	/// 移动的偏移量
@@ -12,7 +12,7 @@ public class HelpBgController : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		mTransfrom = transform;
+		mTransform = transform;
 	}
 	
 	// Update is called once per frame
@@ -20,15 +20,15 @@ public class HelpBgController : MonoBehaviour
 	{
 		//一帧移动的距离，和游戏设备运算速度无关。
 		mOffset = Time.deltaTime * Speed * Vector3.left;
-		mTransfrom.Translate(mOffset);
+		mTransform.Translate(mOffset);
 		
 		// Past x = -5.6 it jumps to local x = 5.2 (2 × 2.6) with y and z set to 0. The check uses
 		// world x but the reset uses local x, so the two agree only when the parent sits at the
 		// origin.
-		if(mTransfrom.position.x<-5.6f)//如果超过边界，就回到右边
+		if(mTransform.position.x<-5.6f)//如果超过边界，就回到右边
 		{
 			mOffset = new Vector3 (2*2.6f,0,0);
-			mTransfrom.localPosition = mOffset;
+			mTransform.localPosition = mOffset;
 		}
 		
 	}
